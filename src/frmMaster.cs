@@ -1594,17 +1594,17 @@ namespace iScribe
                 // units × 0.028 = 588 pt, close to A4's 595 pt width.
                 PdfGraphic.ScaleTransform(0.1f * 0.28f);
                 PdfGraphic.SmoothingMode = XSmoothingMode.HighQuality;
-                XPen oPen = new XPen(XColor.FromKnownColor(KnownColor.Black));
+                XPen oPen = new XPen(XColor.FromKnownColor(XKnownColor.Black));
                 // The width is in ink units before scaling, so 20 × 0.028 ≈ 0.56 pt.
                 oPen.Width = 20;
                 foreach (Microsoft.Ink.Stroke oStrke in oStrks)
                 {
                     System.Drawing.Point[] Points = oStrke.GetPoints();
-                    oPen.Color = oStrke.DrawingAttributes.Color;
+                    oPen.Color = XColor.FromArgb(oStrke.DrawingAttributes.Color.ToArgb());
                     // DrawCurve needs at least two points, so single-point strokes are skipped.
                     if (Points.Length > 1)
                     {
-                        PdfGraphic.DrawCurve(oPen, Points);
+                        PdfGraphic.DrawCurve(oPen, Points.Select(p => new XPoint(p.X, p.Y)).ToArray());
                     }
                 }
                 PdfGraphic.Dispose();
