@@ -1002,8 +1002,8 @@ namespace iScribe
         }
 
         /// <summary>
-        /// Runs on the device's callback thread. Any pen status other than 17 is passed on as 0,
-        /// and points are dropped while no notebook is open.
+        /// Runs on the device's callback thread, and draws on the UI thread. Any pen status other
+        /// than 17 is passed on as 0, and points are dropped while no notebook is open.
         /// </summary>
         private void OnlineDataReportEvt(byte bIndex, byte bPenStatus, Int16 bx, Int16 by, Int16 bPress)
         {
@@ -1012,10 +1012,13 @@ namespace iScribe
             {
                 nStatus = 0;
             }
-            if (CurrentNoteBook != null)
+            this.Invoke((MethodInvoker)delegate
             {
-                ocOnline.DrawStrokes(nStatus, bx, by, ref CurrentNoteBook, ref CurrentPageIndex, ref oInkOverlay, ref PictureBoxlabel1, this.PenColor);
-            }
+                if (CurrentNoteBook != null)
+                {
+                    ocOnline.DrawStrokes(nStatus, bx, by, ref CurrentNoteBook, ref CurrentPageIndex, ref oInkOverlay, ref PictureBoxlabel1, this.PenColor);
+                }
+            });
         }
 
         #region Wifi Device Events
@@ -1086,10 +1089,13 @@ namespace iScribe
                 {
                     i = 0;
                 }
-                if (CurrentNoteBook != null)
+                this.Invoke((MethodInvoker)delegate
                 {
-                    ocOnline.DrawStrokes(i, ux, uy, ref CurrentNoteBook, ref CurrentPageIndex, ref oInkOverlay, ref PictureBoxlabel1, this.PenColor);
-                }
+                    if (CurrentNoteBook != null)
+                    {
+                        ocOnline.DrawStrokes(i, ux, uy, ref CurrentNoteBook, ref CurrentPageIndex, ref oInkOverlay, ref PictureBoxlabel1, this.PenColor);
+                    }
+                });
             }
             catch (Exception ex)
             {
