@@ -672,6 +672,8 @@ namespace iScribe
         private MergeCells MergePaint(int i, int j)
         {
             MergeCells mergecells = new MergeCells();////mergecells value copy
+            // Mono's cell indexer inserts instead of replacing, so there the old cell goes first.
+            if (Type.GetType("Mono.Runtime") != null) NestedDG.Rows[i].Cells.RemoveAt(j);
             NestedDG.Rows[i].Cells[j] = new MergeCells(); //Creating cells in dg
             mergecells = (MergeCells)NestedDG.Rows[i].Cells[j];
             mergecells.LeftColumn = j - 1;
@@ -830,7 +832,7 @@ namespace iScribe
             {
                 if (Convert.ToBoolean(NestedDG.Rows[e.RowIndex].Cells[e.ColumnIndex].Value) == false)//check child
                 {
-                    DataRow[] ChildRow = AllChildTable.Select("iNoteID='" + Convert.ToInt16(NestedDG.Rows[e.RowIndex].Cells["iNoteID"].Value) + "'");
+                    DataRow[] ChildRow = AllChildTable.Select("iNoteID='" + Convert.ToInt16(NestedDG.Rows[e.RowIndex].Cells["INoteID"].Value) + "'");
                     int RowIndex = AllChildTable.Rows.IndexOf(ChildRow[0]);
                     AllChildTable.Rows[RowIndex]["bCheckedStatus"] = true;
                     NestedDG.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = true;
@@ -954,6 +956,12 @@ namespace iScribe
         {
             frmSourceLocation oSourceLoc = new frmSourceLocation();
             oSourceLoc.ShowDialog();
+            // The dialog sets Settings.OutputPath; View reads sSourcePath, so it is refreshed as at load.
+            if (!string.IsNullOrWhiteSpace(Properties.Settings.Default.OutputPath))
+            {
+                sSourcePath = Properties.Settings.Default.OutputPath;
+                lblDataSourcePath.Text = sSourcePath;
+            }
         }
 
         /// <summary>
