@@ -309,6 +309,7 @@ namespace iScribe
             this.ALLParentTable = new DataTable();
             this.AllChildTable = new DataTable();
             NestedDG.Rows.Clear();
+            ResetDataGridView();
             listiNoteParentID.Clear();
             ImportXML();
             ALLParentNotes();
