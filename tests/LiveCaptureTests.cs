@@ -39,12 +39,15 @@ namespace iScribe.Tests
         [Fact]
         public void J10_UsbConnectDrawsAndRecordsThePen()
         {
-            Connect();
+            App.Pen(Device, Enumerable.Range(0, 200).Select(i => (i < 199 ? "17 " : "0 ") + (10000 + i * 50) + " 5000").Concat(App.TwoStrokes).ToArray());
+            Label page = form.Get<Label>("PictureBoxlabel1");
+            form.Press("btnConnect");
+            App.WaitFor(() => { page.Refresh(); return Notebook != null && Notebook.PageNotes[0].Data.Count >= 206; });   // the page repaints meanwhile
+            Notebook.PageNotes[0].Data.RemoveRange(0, 200);
             Assert.Equal(Device, form.Get<Label>("lblMacID").Text);
             Assert.True(form.Get<CheckBox>("chkBoxConnect").Checked);
             Assert.Equal(new[] { 1, 2, 3, 1, 2, 3 }, Notebook.PageNotes[0].Data.Select(p => p.State));
-            Assert.Equal(4, form.Ink().Strokes.Count);
-            Assert.Equal(new Point(2000, 28700), form.Ink().Strokes[0].GetPoints()[0]);
+            Assert.Equal(new Point(2000, 28700), form.Ink().Strokes[199].GetPoints()[0]);
 
             form.Press("btnConnect");
             Assert.Equal("Connect", form.Get<Button>("btnConnect").Text);
@@ -156,6 +159,9 @@ namespace iScribe.Tests
             App.Messages(() => form.Press("btnSourcePath"), dialog => dialog.Get<Button>("btnOK").PerformClick());
             form.Press("btnViewSavedData");
             Assert.Equal(saved.Name.Substring(Device.Length + 1), form.Grid().Rows[1].Cells["ParentName"].Value);
+            form.ClickCell(3, 1);
+            form.ClickCell(0, form.Row("Page_1_1"));
+            Assert.Equal(new[] { new Point(2000, 28700), new Point(3000, 28700) }, form.Ink().Strokes[0].GetPoints());   // where it was drawn live
         }
     }
 }

@@ -101,6 +101,8 @@ namespace iScribe.Tests
         public void J3_ViewListsEveryNotebookUnderDeviceID()
         {
             View();
+            View();
+            Assert.Equal(6, form.Grid().Columns.Count);
             var names = form.Grid().Rows.Cast<DataGridViewRow>().Select(r => r.Cells["ParentName"].Value).ToArray();
             Assert.Equal(new object[] { "Device ID", "alice_01012026100000", "bob_02012026100000" }, names);
         }
@@ -253,6 +255,20 @@ namespace iScribe.Tests
             Assert.True(form.Zoom < zoom);
             Assert.Equal(PageLayout.PageSetup.A4.Set(PageLayout.Pagesize.Screen).Set(form.Zoom).Size, form.Get<Label>("PictureBoxlabel1").Size);
             Assert.Equal(Color.Red.ToArgb(), Pixel(10500, 14850).ToArgb());
+        }
+
+        [Fact]
+        public void Import_SplitsCategoryTurnsAxesAndReadsTheTime()
+        {
+            string name = "0A1B2C3D4E5F_dave_04012026100000", file = Path.Combine(folder, name, name + ".xml");
+            App.Notebook(folder, name, new[] { App.Point(1, 100, 200, T0.AddMilliseconds(123), Color.Green) });
+            File.WriteAllText(file, File.ReadAllText(file).Replace("\"1_1\"", "\"3_2\""));
+            View();
+            var book = form.Get<System.Collections.Concurrent.ConcurrentDictionary<string, PageNoteData.NoteBook>>("DeviceMacNoteBookDictionary")[name];
+            PageNoteData.PageNote note = book.PageNotes.Single();
+            Assert.Equal(new[] { 3, 2 }, new[] { note.NoteNumber, note.PageNumber });
+            Assert.Equal(new[] { 200, 29600, Color.Green.ToArgb() }, new[] { note.Data[0].X, note.Data[0].Y, note.Data[0].PenColor });
+            Assert.Equal(T0.AddMilliseconds(123), note.Data[0].PointDateTime);
         }
     }
 }
