@@ -107,11 +107,7 @@ namespace iScribe
             PageLayout.PageSetup.A4.PageOrientation = PageLayout.PageLayoutOrientation.Potrait;
             // GetHashCode on the enum gives its integer value, which is saved as Orientation.
             CurrentPageOrientation = PageLayout.PageSetup.A4.PageOrientation.GetHashCode();
-            if (!string.IsNullOrWhiteSpace(Properties.Settings.Default.OutputPath))
-            {
-                sSourcePath = Properties.Settings.Default.OutputPath;
-                lblDataSourcePath.Text = sSourcePath;
-            }
+            ReadSourcePath();
 
             WifiDeviceEventsInitialize();
         }
@@ -957,7 +953,15 @@ namespace iScribe
         {
             frmSourceLocation oSourceLoc = new frmSourceLocation();
             oSourceLoc.ShowDialog();
-            // The dialog sets Settings.OutputPath; View reads sSourcePath, so it is refreshed as at load.
+            ReadSourcePath();
+        }
+
+        /// <summary>
+        /// The dialog sets Settings.OutputPath, and View reads sSourcePath, so both load and the
+        /// dialog take the setting over here.
+        /// </summary>
+        private void ReadSourcePath()
+        {
             if (!string.IsNullOrWhiteSpace(Properties.Settings.Default.OutputPath))
             {
                 sSourcePath = Properties.Settings.Default.OutputPath;
