@@ -361,11 +361,11 @@ namespace iScribe
             //Forming Notebook from strings
             string sPageNoteID = sNoteNPageID;
             string[] sPageNoteIDArray = sPageNoteID.Split('_');
-            // The Category attribute is split on '_': the first field goes to NoteNumber and the
-            // second to PageNumber. For example, "3_2" gives NoteNumber 3 and PageNumber 2. A
+            // The Category attribute is split on '_': CreateXML writes PageNumber first and
+            // NoteNumber second. For example, "3_2" gives PageNumber 3 and NoteNumber 2. A
             // value that is missing a field or is not numeric throws here and stops the import.
-            int iNoteNumber = int.Parse(sPageNoteIDArray[0]);
-            int iPageNumber = int.Parse(sPageNoteIDArray[1]);
+            int iNoteNumber = int.Parse(sPageNoteIDArray[1]);
+            int iPageNumber = int.Parse(sPageNoteIDArray[0]);
             char[] StrokeSeparator = new char[] { '$' };
             // PageNoteString ends every point with '$', so the last split entry is always empty.
             // RemoveEmptyEntries drops it, and an empty page gives no points at all.
@@ -1441,8 +1441,7 @@ namespace iScribe
             for (int note = 0; note < oNoteBookforXML.PageNotes.Count; note++)
             {
                 XmlElement oNote = XMLNotes.CreateElement("Note");
-                // Written as PageNumber_NoteNumber. AddPagetoNoteBook reads the first field as
-                // NoteNumber.
+                // Written as PageNumber_NoteNumber, the order AddPagetoNoteBook reads.
                 oNote.SetAttribute("Category", oNoteBookforXML.PageNotes[note].PageNumber.ToString() + "_" + oNoteBookforXML.PageNotes[note].NoteNumber.ToString());
                 string Notesdata = PageNoteString(oNoteBookforXML.PageNotes[note].Data);
                 oNote.InnerText = Notesdata;

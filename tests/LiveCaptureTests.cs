@@ -135,6 +135,9 @@ namespace iScribe.Tests
 
             App.Pen(Device, App.TwoStrokes);
             Connect();
+            form.Press("btnNext");                           // a second page, its points as the gateway hands them on
+            foreach (short[] s in new[] { new short[] { 17, 9000, 2000 }, new short[] { 17, 9000, 3000 }, new short[] { 0, 9000, 3000 } })
+                form.Call("OnlineDataReportEvt", (byte)0, (byte)s[0], s[1], s[2], (short)0);
             var said = App.Messages(() => form.Press("btnSave"), dialog =>
             {
                 TextBox name = dialog.Get<TextBox>("txtFileName");
@@ -162,6 +165,8 @@ namespace iScribe.Tests
             form.ClickCell(3, 1);
             form.ClickCell(0, form.Row("Page_1_1"));
             Assert.Equal(new[] { new Point(2000, 28700), new Point(3000, 28700) }, form.Ink().Strokes[0].GetPoints());   // where it was drawn live
+            form.ClickCell(0, form.Row("Page_2_1"));          // note 2, page 1, as recorded
+            Assert.Equal(new[] { new Point(2000, 20700), new Point(3000, 20700) }, form.Ink().Strokes[0].GetPoints());
         }
     }
 }

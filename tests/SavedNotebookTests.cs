@@ -46,7 +46,7 @@ namespace iScribe.Tests
         {
             View();
             form.ClickCell(3, form.Row(notebook.Substring(notebook.IndexOf('_') + 1)));
-            form.ClickCell(0, form.Row("Page_1_" + page));
+            form.ClickCell(0, form.Row("Page_" + page + "_1"));
         }
 
         /// <summary>The colour drawn at ink point (x, y) of the page as it is shown now.</summary>
@@ -113,7 +113,7 @@ namespace iScribe.Tests
             View();
             form.ClickCell(3, form.Row("alice_01012026100000"));
             var names = form.Grid().Rows.Cast<DataGridViewRow>().Select(r => r.Cells["ParentName"].Value).ToArray();
-            Assert.Equal(new object[] { "Device ID", "alice_01012026100000", "Pages", "Page_1_1", "Page_1_2", "bob_02012026100000" }, names);
+            Assert.Equal(new object[] { "Device ID", "alice_01012026100000", "Pages", "Page_1_1", "Page_2_1", "bob_02012026100000" }, names);
             form.ClickCell(3, form.Row("alice_01012026100000"));
             Assert.Equal(3, form.Grid().Rows.Count);
         }
@@ -194,7 +194,7 @@ namespace iScribe.Tests
             View();
             form.ClickCell(1, form.Row("alice_01012026100000"));
             Assert.True(Ticked("alice_01012026100000", "Select"));
-            Assert.True(Ticked("Page_1_1", "Select2") && Ticked("Page_1_2", "Select2"));
+            Assert.True(Ticked("Page_1_1", "Select2") && Ticked("Page_2_1", "Select2"));
 
             form.ClickCell(2, form.Row("Page_1_1"));
             Assert.False(Ticked("Page_1_1", "Select2"));
@@ -204,7 +204,7 @@ namespace iScribe.Tests
 
             form.ClickCell(1, form.Row("alice_01012026100000"));
             Assert.False(Ticked("alice_01012026100000", "Select"));
-            Assert.False(Ticked("Page_1_1", "Select2") || Ticked("Page_1_2", "Select2"));
+            Assert.False(Ticked("Page_1_1", "Select2") || Ticked("Page_2_1", "Select2"));
             Assert.Empty(form.Get<System.Data.DataTable>("AllChildTable").Select("bCheckedStatus = true"));
         }
 
@@ -266,7 +266,7 @@ namespace iScribe.Tests
             View();
             var book = form.Get<System.Collections.Concurrent.ConcurrentDictionary<string, PageNoteData.NoteBook>>("DeviceMacNoteBookDictionary")[name];
             PageNoteData.PageNote note = book.PageNotes.Single();
-            Assert.Equal(new[] { 3, 2 }, new[] { note.NoteNumber, note.PageNumber });
+            Assert.Equal(new[] { 2, 3 }, new[] { note.NoteNumber, note.PageNumber });
             Assert.Equal(new[] { 200, 29600, Color.Green.ToArgb() }, new[] { note.Data[0].X, note.Data[0].Y, note.Data[0].PenColor });
             Assert.Equal(T0.AddMilliseconds(123), note.Data[0].PointDateTime);
         }
