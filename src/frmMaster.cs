@@ -473,11 +473,9 @@ namespace iScribe
             {
                 string sNoteNumber = oNotebook.PageNotes[Child].NoteNumber.ToString();
                 string sPageNumber = oNotebook.PageNotes[Child].PageNumber.ToString();
-                // The ID is plain string concatenation of parent, note and page. For example,
-                // parent 1, note 12, page 3 gives "1123", and so do parent 11, note 2, page 3.
-                // Click handlers later parse it with Convert.ToInt16, which only holds up to
-                // 32767.
-                string sNoteID = iNoteParentID + sNoteNumber + sPageNumber;
+                // The ID joins parent, note and page with '_', so each page's ID is its own. For
+                // example, parent 1, note 12, page 3 gives "1_12_3".
+                string sNoteID = iNoteParentID + "_" + sNoteNumber + "_" + sPageNumber;
                 // The name format "Page_note_page" is split on '_' again in
                 // NestedDG_CellContentClick. Indexes 1 and 2 there must stay note and page.
                 string NoteName = "Page_" + sNoteNumber + "_" + sPageNumber;
@@ -829,7 +827,7 @@ namespace iScribe
             {
                 if (Convert.ToBoolean(NestedDG.Rows[e.RowIndex].Cells[e.ColumnIndex].Value) == false)//check child
                 {
-                    DataRow[] ChildRow = AllChildTable.Select("iNoteID='" + Convert.ToInt16(NestedDG.Rows[e.RowIndex].Cells["INoteID"].Value) + "'");
+                    DataRow[] ChildRow = AllChildTable.Select("iNoteID='" + NestedDG.Rows[e.RowIndex].Cells["INoteID"].Value + "'");
                     int RowIndex = AllChildTable.Rows.IndexOf(ChildRow[0]);
                     AllChildTable.Rows[RowIndex]["bCheckedStatus"] = true;
                     NestedDG.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = true;
@@ -873,7 +871,7 @@ namespace iScribe
                     int RowIndex = ALLParentTable.Rows.IndexOf(PRow[0]);
                     ALLParentTable.Rows[RowIndex]["bCheckedStatus"] = false;
 
-                    DataRow[] ChildRow = AllChildTable.Select("iNoteID='" + Convert.ToInt16(NestedDG.Rows[e.RowIndex].Cells["INoteID"].Value) + "'");
+                    DataRow[] ChildRow = AllChildTable.Select("iNoteID='" + NestedDG.Rows[e.RowIndex].Cells["INoteID"].Value + "'");
                     RowIndex = AllChildTable.Rows.IndexOf(ChildRow[0]);
                     AllChildTable.Rows[RowIndex]["bCheckedStatus"] = false;
 

@@ -206,6 +206,16 @@ namespace iScribe.Tests
             Assert.False(Ticked("alice_01012026100000", "Select"));
             Assert.False(Ticked("Page_1_1", "Select2") || Ticked("Page_2_1", "Select2"));
             Assert.Empty(form.Get<System.Data.DataTable>("AllChildTable").Select("bCheckedStatus = true"));
+
+            // Page 11 of note 1 and page 1 of note 11 each keep their own check.
+            string carol = "0A1B2C3D4E5F_carol_03012026100000", file = Path.Combine(folder, carol, carol + ".xml");
+            App.Notebook(folder, carol, new[] { App.Point(1, 1, 1, T0, Color.Black) }, new[] { App.Point(1, 1, 1, T0, Color.Black) });
+            File.WriteAllText(file, File.ReadAllText(file).Replace("\"1_1\"", "\"11_1\"").Replace("\"1_2\"", "\"1_11\""));
+            View();
+            form.ClickCell(3, form.Row("carol_03012026100000"));
+            form.ClickCell(2, form.Row("Page_11_1"));
+            form.ClickCell(2, form.Row("Page_1_11"));
+            Assert.True(Ticked("carol_03012026100000", "Select"));
         }
 
         [Fact]
