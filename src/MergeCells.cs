@@ -56,17 +56,17 @@ internal class MergeCells : DataGridViewTextBoxCell
                 // value text is not drawn here.
                 if (frmMaster.PaintFlag == 1)
                 {
-                    Pen p = new Pen(Brushes.Black);
-                    graphics.FillRectangle(new SolidBrush(SystemColors.Window), cellBounds); // paint the cell back collor to window
+                    Pen p = Pens.Black;
+                    graphics.FillRectangle(SystemBrushes.Window, cellBounds); // paint the cell back collor to window
                     // The cell just left of RightColumn paints its left border in window colour,
                     // hiding the divider inside the span.
                     if (ColumnIndex == m_nRightColumn - 1)
-                        graphics.DrawLine(new Pen(new SolidBrush(SystemColors.Window)), cellBounds.Left - 1, cellBounds.Bottom, cellBounds.Left - 1, cellBounds.Top); // Left Line
+                        graphics.DrawLine(SystemPens.Window, cellBounds.Left - 1, cellBounds.Bottom, cellBounds.Left - 1, cellBounds.Top); // Left Line
                     // Only cells flagged RColumn get a visible right border, which closes the
                     // span.
                     if (RColumn)
-                        graphics.DrawLine(new Pen(new SolidBrush(SystemColors.ControlDark)), cellBounds.Right - 1, cellBounds.Bottom, cellBounds.Right - 1, cellBounds.Top); // Right Line
-                    graphics.DrawLine(new Pen(new SolidBrush(SystemColors.ControlDark)), cellBounds.Left - 1, cellBounds.Bottom - 1, cellBounds.Right, cellBounds.Bottom - 1); //Bottom Line
+                        graphics.DrawLine(SystemPens.ControlDark, cellBounds.Right - 1, cellBounds.Bottom, cellBounds.Right - 1, cellBounds.Top); // Right Line
+                    graphics.DrawLine(SystemPens.ControlDark, cellBounds.Left - 1, cellBounds.Bottom - 1, cellBounds.Right, cellBounds.Bottom - 1); //Bottom Line
                 }
                 else if (frmMaster.PaintFlag == 2)
                 {

@@ -138,6 +138,7 @@ namespace iScribe{
             // by the label, so an invalidation can erase it.
             System.Drawing.Graphics oGraphics = (Graphics)PictureBoxlabel1.CreateGraphics();
             oInkOverlay.Renderer.Draw(oGraphics, oStroke);
+            oGraphics.Dispose();
         }
 
         private Point PreviousPoint = new Point();
@@ -246,6 +247,7 @@ namespace iScribe{
             // invisible.
             da.Color = System.Drawing.Color.FromArgb(PenColor);
             oInkOverlay.Renderer.Draw(oGraphics, oStroke, da);
+            oGraphics.Dispose();
         }
     }
 }

@@ -1624,8 +1624,10 @@ namespace iScribe
                     }
                 }
                 PdfGraphic.Dispose();
+                oInk.Dispose();
             }
             oPdfDocument.Save(pdfFileName);
+            oPdfDocument.Dispose();
         }
         #endregion Generate Pdf
 

@@ -51,7 +51,7 @@ namespace Microsoft.Ink
         IEnumerator IEnumerable.GetEnumerator() { return list.GetEnumerator(); }
     }
 
-    public class Ink
+    public class Ink : System.IDisposable
     {
         public Strokes Strokes { get; } = new Strokes();
 
@@ -69,6 +69,9 @@ namespace Microsoft.Ink
 
         public void DeleteStroke(Stroke stroke) { Strokes.Remove(stroke); }
         public void DeleteStrokes() { Strokes.Clear(); }
+
+        /// <summary>The library frees its native ink here; this managed stand-in holds none.</summary>
+        public void Dispose() { }
     }
 
     public class Renderer

@@ -150,6 +150,7 @@ namespace iScribe.Online
             // FromArgb takes one packed 32-bit ARGB value.
             da.Color = System.Drawing.Color.FromArgb(PenColor);
             oInkOverlay.Renderer.Draw(g, newStroke, da);
+            g.Dispose();
         }
     }
 }

@@ -53,6 +53,7 @@ namespace iScribe.PlayStrokes
                     attr1.Color = Color.Blue;
                     attr1.Width = 100;
                     oInkOverlay.Renderer.Draw(g, stk, attr1);
+                    g.Dispose();
                     AddedStrokesCount++;
                 }
             }

@@ -129,6 +129,7 @@ namespace iScribe.PlayStrokes
             // PenColor is a packed ARGB int, so a value whose top byte is zero draws transparent.
             attr1.Color = Color.FromArgb(PenColor);
             oInkOverlay.Renderer.Draw(g, stk, attr1);
+            g.Dispose();
         }
         
     }
