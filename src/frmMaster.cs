@@ -969,7 +969,7 @@ namespace iScribe
 
         /// <summary>
         /// Handlers are attached before the connection opens so early status and version events are
-        /// not lost. Each call adds them again.
+        /// not lost. Each call attaches them once: an earlier connect's handlers are taken off.
         /// </summary>
         private bool ConnectDevice(ePenGateway.eDeviceType oeDeviceType)
         {
@@ -992,6 +992,8 @@ namespace iScribe
 
         public void DeviceEvents()
         {
+            ePenController.GetInstance().nodeStatusEvt -= new ePenController.NodeDeviceStatus(T9WH_nodeStatusEvt);
+            ePenController.GetInstance().gatewatVersionEvt -= new ePenController.GatewayVersion(T9WH_gatewatVersionEvt);
             ePenController.GetInstance().nodeStatusEvt += new ePenController.NodeDeviceStatus(T9WH_nodeStatusEvt);
             ePenController.GetInstance().gatewatVersionEvt += new ePenController.GatewayVersion(T9WH_gatewatVersionEvt);
             OnlineData = new ePenController.returnPointData(OnlineDataReportEvt);
