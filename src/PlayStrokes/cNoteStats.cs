@@ -68,7 +68,7 @@ namespace iScribe.PlayStrokes
             {
                 Int32 Val = (oInkOverlay.Ink.Strokes.Count - AddedStrokesCount);
 
-                if (Val > 0)
+                if (Val >= 0)
                 {
                     // Deleting from the end keeps the indices of the strokes still to delete
                     // valid.
