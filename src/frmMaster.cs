@@ -15,7 +15,6 @@ using ePenGateway;
 using PdfSharp.Pdf;
 using PdfSharp.Drawing;
 using iScribe.Properties;
-using System.Runtime.InteropServices;
 using NoteBook = iScribe.PageNoteData.NoteBook;
 
 namespace iScribe
@@ -170,14 +169,7 @@ namespace iScribe
                 if (zoom == value) return;
                 zoom = value;
                 PageLayout.PageSetup oDrawPageSetup = PageLayout.PageSetup.A4.Set(PageLayout.Pagesize.Screen).Set(zoom);
-                try
-                {                    
-                    PictureBoxlabel1.Size = oDrawPageSetup.Size;
-                }
-                finally
-                {
-                   
-                }
+                PictureBoxlabel1.Size = oDrawPageSetup.Size;
             }
         }
 
@@ -319,7 +311,7 @@ namespace iScribe
         /// </summary>
         private void ImportXML()
         {
-            if (!string.IsNullOrEmpty(this.sSourcePath) && !string.IsNullOrWhiteSpace(this.sSourcePath))
+            if (!string.IsNullOrWhiteSpace(this.sSourcePath))
             {
                 DirectoryInfo di = new DirectoryInfo(this.sSourcePath);
                 DirectoryInfo[] dirfolder = di.GetDirectories();
@@ -331,7 +323,6 @@ namespace iScribe
                         NoteBook oXMLNotebook = new NoteBook();
                         if (finfo.Length > 0)
                         {
-                            int count = finfo.Count();
                             XmlDocument xdoc = new XmlDocument();
                             // A null resolver stops the loader from fetching external DTDs or
                             // entities named in the file.
@@ -359,8 +350,7 @@ namespace iScribe
         private NoteBook AddPagetoNoteBook(NoteBook oNoteBookXML, string sNoteNPageID, string sPageNote, int index)
         {
             //Forming Notebook from strings
-            string sPageNoteID = sNoteNPageID;
-            string[] sPageNoteIDArray = sPageNoteID.Split('_');
+            string[] sPageNoteIDArray = sNoteNPageID.Split('_');
             // The Category attribute is split on '_': CreateXML writes PageNumber first and
             // NoteNumber second. For example, "3_2" gives PageNumber 3 and NoteNumber 2. A
             // value that is missing a field or is not numeric throws here and stops the import.
@@ -400,7 +390,7 @@ namespace iScribe
         {
             // TryAdd keeps the first notebook for a key. A later folder with the same DeviceID is
             // silently ignored.
-            bool Result = DeviceMacNoteBookDictionary.TryAdd(sDeviceMACID, oXMLNotebook);
+            DeviceMacNoteBookDictionary.TryAdd(sDeviceMACID, oXMLNotebook);
         }
         private void ALLParentNotes()
         {
@@ -424,7 +414,7 @@ namespace iScribe
             int DataCnt = 1;
             foreach (KeyValuePair<string, NoteBook> entry in DeviceMacNoteBookDictionary)
             {
-                ParentTable.Rows.Add(DataCnt, entry.Key.ToString());
+                ParentTable.Rows.Add(DataCnt, entry.Key);
                 DataCnt++;
             }
             return ParentTable;
@@ -439,8 +429,7 @@ namespace iScribe
             int TableCnt = 0;
             for (int rowindx = 0; rowindx < ALLParentTable.Rows.Count; rowindx++)
             {
-                DataTable ChildTable = new DataTable();
-                ChildTable = GetChildsofParents(ALLParentTable.Rows[rowindx]["NoteParentName"].ToString(), Convert.ToInt16(ALLParentTable.Rows[rowindx]["iNoteParentID"]));
+                DataTable ChildTable = GetChildsofParents(ALLParentTable.Rows[rowindx]["NoteParentName"].ToString(), Convert.ToInt16(ALLParentTable.Rows[rowindx]["iNoteParentID"]));
                 int cntr = 0;
                 while (cntr < ChildTable.Rows.Count)
                 {
@@ -448,7 +437,7 @@ namespace iScribe
                     {
                         AddingRowDataToTable(AllChildTable, TableCnt, ChildTable, cntr);
                     }
-                    catch (Exception ex) { }
+                    catch (Exception) { }
                     TableCnt++;
                     cntr++;
                 }
@@ -553,7 +542,6 @@ namespace iScribe
         private int[] ParentChildBinding(List<int> ListiNoteParentID, bool tick, int CurrentRowIndex)
         {
             int[] Index = new int[2];
-            MergeCells mergecells;
             int ExpandCnt = 0;
             int j;
             j = NestedDG.Rows.Add();
@@ -566,7 +554,7 @@ namespace iScribe
             for (int k = 0; k < NestedDG.Columns.Count; k++)
             {
                 if (k == 0) { continue; }
-                else { mergecells = MergePaint(j, k); }
+                else { MergePaint(j, k); }
             }
             for (int i = 0; i < ALLParentTable.Rows.Count; i++)
             {
@@ -585,7 +573,7 @@ namespace iScribe
                 for (int k = 1; k < NestedDG.Columns.Count; k++)
                 {
                     if (k == 1 || k == 3 || k == 4 || k == 5) { continue; }
-                    else { mergecells = MergePaint(j, k); }
+                    else { MergePaint(j, k); }
                 }
                 // ExpandCnt moves on only when the current parent matches the next expanded ID. An
                 // ID with no parent row would stop every later parent from expanding.
@@ -602,9 +590,9 @@ namespace iScribe
                         NestedDG.Rows[j].DefaultCellStyle.BackColor = SystemColors.Menu;
                         NestedDG.Rows[j].DefaultCellStyle.Font = new Font("Microsoft Sans Serif", 9, FontStyle.Bold);
                         NestedDG.Rows[j].Cells["INoteID"].Value = "0";
-                        mergecells = MergePaint(j, 1);
-                        mergecells = MergePaint(j, 2);
-                        mergecells = MergePaint(j, 3);
+                        MergePaint(j, 1);
+                        MergePaint(j, 2);
+                        MergePaint(j, 3);
 
                         bool ProcessBreak = false;
                         DataTable NewChildTable = new DataTable();
@@ -649,8 +637,8 @@ namespace iScribe
                             // tick overrides the stored check state and marks every child as
                             // checked.
                             if (tick) { NestedDG.Rows[j].Cells["Select2"].Value = true; }
-                            mergecells = MergePaint(j, 1);
-                            mergecells = MergePaint(j, 3);
+                            MergePaint(j, 1);
+                            MergePaint(j, 3);
                         }
                         ExpandCnt++;
                     }
@@ -666,11 +654,10 @@ namespace iScribe
         /// </summary>
         private MergeCells MergePaint(int i, int j)
         {
-            MergeCells mergecells = new MergeCells();////mergecells value copy
             // Mono's cell indexer inserts instead of replacing, so there the old cell goes first.
             if (Type.GetType("Mono.Runtime") != null) NestedDG.Rows[i].Cells.RemoveAt(j);
             NestedDG.Rows[i].Cells[j] = new MergeCells(); //Creating cells in dg
-            mergecells = (MergeCells)NestedDG.Rows[i].Cells[j];
+            MergeCells mergecells = (MergeCells)NestedDG.Rows[i].Cells[j];
             mergecells.LeftColumn = j - 1;
             mergecells.RightColumn = j + 1;
             if (j == 1 | j == 2) mergecells.RColumn = true;
@@ -741,7 +728,6 @@ namespace iScribe
                         // ParentName is "Page_note_page", so sarr[1] is the note and sarr[2] is
                         // the page.
                         string[] sarr = s.Split('_');
-                        string s1 = NestedDG.Rows[e.RowIndex].Cells["INoteParentID"].Value.ToString();
                         // The parent ID is looked up as a quoted string. DataTable.Select converts
                         // it to the int column's type.
                         DataRow[] pname = ALLParentTable.Select("iNoteParentID='" + Convert.ToInt16(NestedDG.Rows[e.RowIndex].Cells["INoteParentID"].Value) + "'");
@@ -1083,7 +1069,6 @@ namespace iScribe
 
         private void Rbtnet__deviceDisconnectEvt_(IntPtr ctx, IntPtr strDeviceMac)
         {
-            string strDeviceAddress = Marshal.PtrToStringAnsi(strDeviceMac);
         }
 
         private void Rbtnet__deviceOriginDataEvt_(IntPtr ctx, IntPtr strDeviceMac, UInt16 us, UInt16 ux, UInt16 uy, UInt16 up)
@@ -1094,7 +1079,6 @@ namespace iScribe
                 {
                     return;
                 }
-                string strDeviceAddress = Marshal.PtrToStringAnsi(strDeviceMac);
                 int i = Convert.ToInt32(us);
                 // Statuses 17, 33 and 49 pass through, and every other value becomes 0 before
                 // drawing.
@@ -1110,7 +1094,7 @@ namespace iScribe
                     }
                 });
             }
-            catch (Exception ex)
+            catch (Exception)
             {
             }
         }
@@ -1372,10 +1356,9 @@ namespace iScribe
         }
         internal void Save()
         {
-            string sDeviceFileName = string.Empty;
             // The file name comes from a static field that frmSaveDialog fills before calling
             // Save.
-            sDeviceFileName = frmSaveDialog.sFileName;
+            string sDeviceFileName = frmSaveDialog.sFileName;
             if (CurrentNoteBook.PageNotes.Count > 0)
             {
                 SaveDeviceData(sDeviceMACID, sDeviceFileName);
@@ -1387,11 +1370,10 @@ namespace iScribe
         private void SaveDeviceData(string sDeviceMacID, string sUserName)
         {
             string OutputPath = Properties.Settings.Default.OutputPath.ToString();
-            XmlDocument XMLNotes = new XmlDocument();
             // One timestamp feeds the DeviceID text, the folder name and the file name, so
             // ImportXML and the PDF export can find them through the same key.
             string sCurrentDateTime = DateTime.Now.ToString("ddMMyyyyHHmmss");
-            XMLNotes = CreateXML(RefineNoteBook(this.CurrentNoteBook), sDeviceMacID, sUserName, sCurrentDateTime);
+            XmlDocument XMLNotes = CreateXML(RefineNoteBook(this.CurrentNoteBook), sDeviceMacID, sUserName, sCurrentDateTime);
             SaveInLocation(XMLNotes, OutputPath, sDeviceMacID, sUserName, sCurrentDateTime);
         }
 
@@ -1489,10 +1471,9 @@ namespace iScribe
             if (SaveDirectory != "")
             {
                 Directory.CreateDirectory(SaveDirectory);
-                XmlDocument eNoteJobFile = oXmlDocument;
                 // Produces <OutputPath>\<mac>_<user>_<time>\<mac>_<user>_<time>.xml. One folder
                 // holds one notebook.
-                eNoteJobFile.Save(SaveDirectory + "//" + sDeviceMACIDFolder + "_" + sUserName + "_" + sCurrentDateTime + ".xml");
+                oXmlDocument.Save(SaveDirectory + "//" + sDeviceMACIDFolder + "_" + sUserName + "_" + sCurrentDateTime + ".xml");
             }
         }
         #endregion Primary Nav
