@@ -75,8 +75,8 @@ namespace iScribe{
         {
             PageNoteData.PointState PointS = new PageNoteData.PointState();
             PointS.State = 1;
-            PointS.X = (int)x;
-            PointS.Y = (int)y;
+            PointS.X = x;
+            PointS.Y = y;
             PointS.PointDateTime = DateTime.Now;
 
             OpageNote.Data.Add(PointS);
@@ -98,8 +98,8 @@ namespace iScribe{
         {
             PageNoteData.PointState PointS = new PageNoteData.PointState();
             PointS.State = 2;
-            PointS.X = (int)x;
-            PointS.Y = (int)y;
+            PointS.X = x;
+            PointS.Y = y;
             PointS.PointDateTime = DateTime.Now;
             OpageNote.Data.Add(PointS);
             int nX = y;
@@ -117,8 +117,8 @@ namespace iScribe{
             {
                 PageNoteData.PointState PointS = new PageNoteData.PointState();
                 PointS.State = 3;
-                PointS.X = (int)x;
-                PointS.Y = (int)y;
+                PointS.X = x;
+                PointS.Y = y;
                 PointS.PointDateTime = DateTime.Now;
                 OpageNote.Data.Add(PointS);
                 PenDown = false;
@@ -136,7 +136,7 @@ namespace iScribe{
             PreviousPoint = CurrentPoint;
             // The Graphics from CreateGraphics is drawn on directly. This output is not repainted
             // by the label, so an invalidation can erase it.
-            System.Drawing.Graphics oGraphics = (Graphics)PictureBoxlabel1.CreateGraphics();
+            System.Drawing.Graphics oGraphics = PictureBoxlabel1.CreateGraphics();
             oInkOverlay.Renderer.Draw(oGraphics, oStroke);
             oGraphics.Dispose();
         }
@@ -191,8 +191,8 @@ namespace iScribe{
         {
             PageNoteData.PointState PointS = new PageNoteData.PointState();
             PointS.State = 1;
-            PointS.X = (int)x;
-            PointS.Y = (int)y;
+            PointS.X = x;
+            PointS.Y = y;
             PointS.PointDateTime = DateTime.Now;
             
             PointS.PenColor = PenColor;
@@ -208,8 +208,8 @@ namespace iScribe{
         {
             PageNoteData.PointState PointS = new PageNoteData.PointState();
             PointS.State = 2;
-            PointS.X = (int)x;
-            PointS.Y = (int)y;
+            PointS.X = x;
+            PointS.Y = y;
             PointS.PointDateTime = DateTime.Now;
             PointS.PenColor = PenColor;
             OpageNote.Data.Add(PointS);
@@ -224,8 +224,8 @@ namespace iScribe{
             {
                 PageNoteData.PointState PointS = new PageNoteData.PointState();
                 PointS.State = 3;
-                PointS.X = (int)x;
-                PointS.Y = (int)y;
+                PointS.X = x;
+                PointS.Y = y;
                 PointS.PointDateTime = DateTime.Now;
                 PointS.PenColor = PenColor;
                 OpageNote.Data.Add(PointS);
@@ -238,7 +238,7 @@ namespace iScribe{
             Point[] points = { PreviousPoint, CurrentPoint };
             Stroke oStroke = oInkOverlay.Ink.CreateStroke(points);
             PreviousPoint = CurrentPoint;
-            System.Drawing.Graphics oGraphics = (Graphics)PictureBoxlabel1.CreateGraphics();
+            System.Drawing.Graphics oGraphics = PictureBoxlabel1.CreateGraphics();
 
             // A new DrawingAttributes per segment lets successive segments change colour without
             // touching the overlay's defaults.

@@ -37,8 +37,8 @@ namespace iScribe.PlayStrokes
                 {
                     // MinY + (MaxY − MinY) equals MaxY, so the line starts at the previous
                     // stroke's bottom-left corner and ends at this stroke's bottom-right.
-                    Point p = new Point((int)StrokeInfoStats[a - 1].MinX, (int)StrokeInfoStats[a - 1].MinY + (int)(StrokeInfoStats[a - 1].MaxY - StrokeInfoStats[a - 1].MinY));
-                    Point p1 = new Point((int)StrokeInfoStats[a].MaxX, (int)StrokeInfoStats[a].MaxY);
+                    Point p = new Point(StrokeInfoStats[a - 1].MinX, StrokeInfoStats[a - 1].MinY + (StrokeInfoStats[a - 1].MaxY - StrokeInfoStats[a - 1].MinY));
+                    Point p1 = new Point(StrokeInfoStats[a].MaxX, StrokeInfoStats[a].MaxY);
 
                     Point[] plist = new Point[]   {
 				        p,

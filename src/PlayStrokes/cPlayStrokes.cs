@@ -27,8 +27,6 @@ namespace iScribe.PlayStrokes
                 // same point.
                 if (pause == false)
                 {
-                    Strokes temp = oInkOverlay.Ink.CreateStrokes();
-
                         // The break below ends the loop after one point, so each call draws at
                         // most one segment. Points with other states draw nothing but still
                         // advance currentid.
@@ -72,8 +70,6 @@ namespace iScribe.PlayStrokes
             {
                 if (pause == false)
                 {
-                    Strokes temp = oInkOverlay.Ink.CreateStrokes();
-
                     // This overload keeps drawing until a pen-up (state 3) and consumes it, so
                     // each call renders a whole stroke.
                     for (Int32 index = currentid; index < oPageNote.Data.Count; index++)
