@@ -74,7 +74,7 @@ namespace iScribe{
         private void OnPenDown(int x, int y, PageNoteData.PageNote OpageNote, ref Microsoft.Ink.InkOverlay oInkOverlay, ref System.Windows.Forms.Label PictureBoxlabel1)
         {
             PageNoteData.PointState PointS = new PageNoteData.PointState();
-            PointS.State = 1;
+            PointS.State = (int)PageNoteData.TriggerType.Down;
             PointS.X = x;
             PointS.Y = y;
             PointS.PointDateTime = DateTime.Now;
@@ -97,7 +97,7 @@ namespace iScribe{
         private void OnPenMove(int x, int y, PageNoteData.PageNote OpageNote, ref Microsoft.Ink.InkOverlay oInkOverlay, ref System.Windows.Forms.Label PictureBoxlabel1)
         {
             PageNoteData.PointState PointS = new PageNoteData.PointState();
-            PointS.State = 2;
+            PointS.State = (int)PageNoteData.TriggerType.Move;
             PointS.X = x;
             PointS.Y = y;
             PointS.PointDateTime = DateTime.Now;
@@ -116,7 +116,7 @@ namespace iScribe{
             if (PenDown)
             {
                 PageNoteData.PointState PointS = new PageNoteData.PointState();
-                PointS.State = 3;
+                PointS.State = (int)PageNoteData.TriggerType.Up;
                 PointS.X = x;
                 PointS.Y = y;
                 PointS.PointDateTime = DateTime.Now;
@@ -190,7 +190,7 @@ namespace iScribe{
         private void OnPenDown(int x, int y, PageNoteData.PageNote OpageNote, ref Microsoft.Ink.InkOverlay oInkOverlay, ref System.Windows.Forms.Label PictureBoxlabel1, int PenColor)
         {
             PageNoteData.PointState PointS = new PageNoteData.PointState();
-            PointS.State = 1;
+            PointS.State = (int)PageNoteData.TriggerType.Down;
             PointS.X = x;
             PointS.Y = y;
             PointS.PointDateTime = DateTime.Now;
@@ -207,7 +207,7 @@ namespace iScribe{
         private void OnPenMove(int x, int y, PageNoteData.PageNote OpageNote, ref Microsoft.Ink.InkOverlay oInkOverlay, ref System.Windows.Forms.Label PictureBoxlabel1, int PenColor)
         {
             PageNoteData.PointState PointS = new PageNoteData.PointState();
-            PointS.State = 2;
+            PointS.State = (int)PageNoteData.TriggerType.Move;
             PointS.X = x;
             PointS.Y = y;
             PointS.PointDateTime = DateTime.Now;
@@ -223,7 +223,7 @@ namespace iScribe{
             if (PenDown)
             {
                 PageNoteData.PointState PointS = new PageNoteData.PointState();
-                PointS.State = 3;
+                PointS.State = (int)PageNoteData.TriggerType.Up;
                 PointS.X = x;
                 PointS.Y = y;
                 PointS.PointDateTime = DateTime.Now;

@@ -104,8 +104,8 @@ namespace iScribe
             rdbtnUSB.Checked = true;
 
             PageLayout.PageSetup.A4.PageOrientation = PageLayout.PageLayoutOrientation.Potrait;
-            // GetHashCode on the enum gives its integer value, which is saved as Orientation.
-            CurrentPageOrientation = PageLayout.PageSetup.A4.PageOrientation.GetHashCode();
+            // The enum's integer value is saved as Orientation.
+            CurrentPageOrientation = (int)PageLayout.PageSetup.A4.PageOrientation;
             ReadSourcePath();
 
             WifiDeviceEventsInitialize();
@@ -1410,9 +1410,7 @@ namespace iScribe
             oNoteSet.AppendChild(oVersion);
 
             XmlElement oDeviceType = XMLNotes.CreateElement("DeviceType");
-            // GetHashCode on an enum returns its underlying integer, so the number stored is the
-            // enum value.
-            oDeviceType.InnerText = this._eDeviceType.GetHashCode().ToString();
+            oDeviceType.InnerText = ((int)this._eDeviceType).ToString();
             oNoteSet.AppendChild(oDeviceType);
 
             XmlElement oOrientation = XMLNotes.CreateElement("Orientation");

@@ -34,17 +34,17 @@ namespace iScribe.PageNoteData
             var j = -1; 
             foreach (var pointState in Data)
             {
-                if (pointState.State == 1)
+                if (pointState.State == (int)TriggerType.Down)
                 {
                     points[i].X = pointState.X;
                     points[i].Y = pointState.Y;
                 }
-                else if (pointState.State == 2)
+                else if (pointState.State == (int)TriggerType.Move)
                 {
                     points[i].X = pointState.X;
                     points[i].Y = pointState.Y;
                 }
-                else if (pointState.State == 3)
+                else if (pointState.State == (int)TriggerType.Up)
                 {
                     Point[] points1 = new Point[i - j - 1];
                     Array.Copy(points, j + 1, points1, 0, i - j - 1);
@@ -78,17 +78,17 @@ namespace iScribe.PageNoteData
             var j = -1;
             foreach (var pointState in Data)
             {
-                if (pointState.State == 1)
+                if (pointState.State == (int)TriggerType.Down)
                 {
                     points[i].X = pointState.Y;
                     points[i].Y = m_nDeviceW - pointState.X;
                 }
-                else if (pointState.State == 2)
+                else if (pointState.State == (int)TriggerType.Move)
                 {
                     points[i].X = pointState.Y;
                     points[i].Y = m_nDeviceW - pointState.X;
                 }
-                else if (pointState.State == 3)
+                else if (pointState.State == (int)TriggerType.Up)
                 {
                     Point[] points1 = new Point[i - j - 1];
                     Array.Copy(points, j + 1, points1, 0, i - j - 1);
@@ -145,18 +145,18 @@ namespace iScribe.PageNoteData
 
             foreach (var pointState in Data)
             {
-                if (pointState.State == 1)
+                if (pointState.State == (int)TriggerType.Down)
                 {
                     points[i].X = pointState.X;
                     points[i].Y = pointState.Y;
                     StrokeStartTime = pointState.PointDateTime;
                 }
-                else if (pointState.State == 2)
+                else if (pointState.State == (int)TriggerType.Move)
                 {
                     points[i].X = pointState.X;
                     points[i].Y = pointState.Y;
                 }
-                else if (pointState.State == 3)
+                else if (pointState.State == (int)TriggerType.Up)
                 {
                     Point[] points1 = new Point[i - j - 1];
                     Array.Copy(points, j + 1, points1, 0, i - j - 1);

@@ -3,6 +3,7 @@ using System.Linq;
 using Microsoft.Ink;
 using System.Drawing;
 using System.Windows.Forms;
+using iScribe.PageNoteData;
 
 namespace iScribe.PlayStrokes
 {
@@ -32,7 +33,7 @@ namespace iScribe.PlayStrokes
                         // advance currentid.
                         for (Int32 index = currentid; index <= oPageNote.Data.Count - 1; index++)
                     {
-                        if (oPageNote.Data[index].State == 1)//inkpointer down event
+                        if (oPageNote.Data[index].State == (int)TriggerType.Down)//inkpointer down event
                         {
                             // On pen-down PreviousPoint is moved to the point itself. The first
                             // segment then has zero length, and no line joins it to the previous
@@ -41,7 +42,7 @@ namespace iScribe.PlayStrokes
                             DrawInkStrokeGraphics(new Point((int)(oPageNote.Data[index].X * PointScale), (int)(oPageNote.Data[index].Y * PointScale)),
                                 ref oInkOverlay, ref PictureBoxlabel1, oPageNote.Data[index].PenColor);
                         }
-                        else if (oPageNote.Data[index].State == 2)//InkMove event, state = 2 indicates move event, draw ink
+                        else if (oPageNote.Data[index].State == (int)TriggerType.Move)//InkMove event, state = 2 indicates move event, draw ink
                         {
                             DrawInkStrokeGraphics(new Point((int)(oPageNote.Data[index].X * PointScale), (int)(oPageNote.Data[index].Y * PointScale)),
                                 ref oInkOverlay, ref PictureBoxlabel1, oPageNote.Data[index].PenColor);
@@ -74,18 +75,18 @@ namespace iScribe.PlayStrokes
                     // each call renders a whole stroke.
                     for (Int32 index = currentid; index < oPageNote.Data.Count; index++)
                     {
-                        if (oPageNote.Data[index].State == 1)// inkpointerdown event
+                        if (oPageNote.Data[index].State == (int)TriggerType.Down)// inkpointerdown event
                         {
                             PreviousPoint = new Point((int)(oPageNote.Data[index].X * PointScale), (int)(oPageNote.Data[index].Y * PointScale));
                             DrawInkStrokeGraphics(new Point((int)(oPageNote.Data[index].X * PointScale), (int)(oPageNote.Data[index].Y * PointScale)),
                                 ref oInkOverlay, ref PictureBoxlabel1, oPageNote.Data[index].PenColor);
                         }
-                        else if (oPageNote.Data[index].State == 2)// inkpointermove event
+                        else if (oPageNote.Data[index].State == (int)TriggerType.Move)// inkpointermove event
                         {
                             DrawInkStrokeGraphics(new Point((int)(oPageNote.Data[index].X * PointScale), (int)(oPageNote.Data[index].Y * PointScale)),
                                 ref oInkOverlay, ref PictureBoxlabel1, oPageNote.Data[index].PenColor);
                         }
-                        else if (oPageNote.Data[index].State == 3)//InkPointerup event
+                        else if (oPageNote.Data[index].State == (int)TriggerType.Up)//InkPointerup event
                         {
                             // The pen-up is counted here because break skips the increment below.
                             currentid = currentid + 1;
