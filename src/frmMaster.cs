@@ -560,13 +560,13 @@ namespace iScribe
             {
                 j = NestedDG.Rows.Add();
                 NestedDG.Rows[j].Cells["INoteParentID"].Value = ALLParentTable.Rows[i]["iNoteParentID"];
-                string temp = ALLParentTable.Rows[i]["NoteParentName"].ToString();
+                string sParentName = ALLParentTable.Rows[i]["NoteParentName"].ToString();
                 // Shows the part after the first '_'. For example, "AB12_user_010120001200" shows
                 // as "user_010120001200". A name without '_' gives IndexOf -1, so nothing is
                 // removed.
-                int sizestr = temp.IndexOf("_") + 1;
-                temp = temp.Remove(0, sizestr);
-                NestedDG.Rows[j].Cells["ParentName"].Value = temp;
+                int PrefixLength = sParentName.IndexOf("_") + 1;
+                sParentName = sParentName.Remove(0, PrefixLength);
+                NestedDG.Rows[j].Cells["ParentName"].Value = sParentName;
                 NestedDG.Rows[j].Cells["Select"].Value = ALLParentTable.Rows[i]["bCheckedStatus"];
                 NestedDG.Rows[j].Cells["Select"].ToolTipText = "Parent";
                 NestedDG.Rows[j].Cells["INoteID"].Value = "0";
@@ -719,24 +719,24 @@ namespace iScribe
             }
             else if (e.ColumnIndex == 0)
             {
-                string s = NestedDG.Rows[e.RowIndex].Cells["ParentName"].Value.ToString();
-                if (s != "Device ID")
+                string sRowName = NestedDG.Rows[e.RowIndex].Cells["ParentName"].Value.ToString();
+                if (sRowName != "Device ID")
                 {
-                    string s2 = NestedDG.Rows[e.RowIndex].Cells["INoteID"].Value.ToString();
-                    if (s2 != "0")
+                    string sNoteID = NestedDG.Rows[e.RowIndex].Cells["INoteID"].Value.ToString();
+                    if (sNoteID != "0")
                     {
-                        // ParentName is "Page_note_page", so sarr[1] is the note and sarr[2] is
-                        // the page.
-                        string[] sarr = s.Split('_');
+                        // ParentName is "Page_note_page", so sRowNameParts[1] is the note and
+                        // sRowNameParts[2] is the page.
+                        string[] sRowNameParts = sRowName.Split('_');
                         // The parent ID is looked up as a quoted string. DataTable.Select converts
                         // it to the int column's type.
-                        DataRow[] pname = ALLParentTable.Select("iNoteParentID='" + Convert.ToInt16(NestedDG.Rows[e.RowIndex].Cells["INoteParentID"].Value) + "'");
-                        string pn = pname[0]["NoteParentName"].ToString();
-                        CurrentDeviceID = pn;
+                        DataRow[] ParentRows = ALLParentTable.Select("iNoteParentID='" + Convert.ToInt16(NestedDG.Rows[e.RowIndex].Cells["INoteParentID"].Value) + "'");
+                        string sParentName = ParentRows[0]["NoteParentName"].ToString();
+                        CurrentDeviceID = sParentName;
                         ResetCanvas();
                         grpBoxPlay.Enabled = true;
                         grpBoxStats.Enabled = true;
-                        DrawNote(pn, int.Parse(sarr[1]), int.Parse(sarr[2]));
+                        DrawNote(sParentName, int.Parse(sRowNameParts[1]), int.Parse(sRowNameParts[2]));
                     }
                     else
                     {
@@ -821,17 +821,17 @@ namespace iScribe
                     // Once every child of the parent is checked, the parent is marked checked too,
                     // both in the table and on its grid row.
                     DataRow[] allChilds = AllChildTable.Select("INoteParentID='" + Convert.ToInt16(NestedDG.Rows[e.RowIndex].Cells["INoteParentID"].Value) + "'");
-                    bool Flag = true;
+                    bool AllChildsChecked = true;
                     foreach (DataRow dr in allChilds)
                     {
                         if (Convert.ToBoolean(dr["bCheckedStatus"]) == false)
                         {
-                            Flag = false;
+                            AllChildsChecked = false;
                             break;
                         }
 
                     }
-                    if (Flag == true)
+                    if (AllChildsChecked == true)
                     {
                         DataRow[] PRow = ALLParentTable.Select("INoteParentID='" + Convert.ToInt16(NestedDG.Rows[e.RowIndex].Cells["INoteParentID"].Value) + "'");
                         int Pindex = ALLParentTable.Rows.IndexOf(PRow[0]);
@@ -1382,16 +1382,16 @@ namespace iScribe
         /// </summary>
         private NoteBook RefineNoteBook(NoteBook oNoteBooktoRefine)
         {
-            NoteBook RefinedorNoteBookforXML = new NoteBook();
+            NoteBook RefinedNoteBook = new NoteBook();
             for (int page = 0; page < oNoteBooktoRefine.PageNotes.Count; page++)
             {
                 if (oNoteBooktoRefine.PageNotes[page].Data.Count > 0)
                 {
                     PageNoteData.PageNote oPageNoteRefined = oNoteBooktoRefine.PageNotes[page];
-                    RefinedorNoteBookforXML.PageNotes.Add(oPageNoteRefined);
+                    RefinedNoteBook.PageNotes.Add(oPageNoteRefined);
                 }
             }
-            return RefinedorNoteBookforXML;
+            return RefinedNoteBook;
         }
 
         private XmlDocument CreateXML(NoteBook oNoteBookforXML, string sDeviceMACID, string sUserName, string sCurrentDateTime)
@@ -1564,8 +1564,8 @@ namespace iScribe
                 NoteBook oXMLNotebook = DeviceMacNoteBookDictionary[sDeviceMACID];
                 // The PDF goes inside the notebook's own folder and is named after it. An existing
                 // file is overwritten.
-                string PdfDirectory = Properties.Settings.Default.OutputPath + "\\" + sDeviceMACID + "\\" + sDeviceMACID + ".pdf";
-                GeneratePdf(PdfDirectory, oXMLNotebook);
+                string PdfFileName = Properties.Settings.Default.OutputPath + "\\" + sDeviceMACID + "\\" + sDeviceMACID + ".pdf";
+                GeneratePdf(PdfFileName, oXMLNotebook);
             }
         }
         /// <summary>
@@ -1582,11 +1582,11 @@ namespace iScribe
 
             foreach (PageNoteData.PageNote oPage in oNoteBook.PageNotes)
             {
-                PdfPage PdfP1 = oPdfDocument.AddPage();
-                PdfP1.Size = PdfSharp.PageSize.A4;
+                PdfPage oPdfPage = oPdfDocument.AddPage();
+                oPdfPage.Size = PdfSharp.PageSize.A4;
                 Microsoft.Ink.Ink oInk = new Ink();
                 Strokes oStrks = oPage.CreateInkStrokes(oInk);
-                XGraphics PdfGraphic = XGraphics.FromPdfPage(PdfP1);
+                XGraphics PdfGraphic = XGraphics.FromPdfPage(oPdfPage);
                 // The 0.028 factor maps ink units (0.01 mm) to PDF points. For example, 21000
                 // units × 0.028 = 588 pt, close to A4's 595 pt width.
                 PdfGraphic.ScaleTransform(0.1f * 0.28f);

@@ -66,13 +66,13 @@ namespace iScribe.PlayStrokes
         {
             if (AddedStrokesCount != 0)
             {
-                Int32 Val = (oInkOverlay.Ink.Strokes.Count - AddedStrokesCount);
+                Int32 FirstMarkerIndex = (oInkOverlay.Ink.Strokes.Count - AddedStrokesCount);
 
-                if (Val >= 0)
+                if (FirstMarkerIndex >= 0)
                 {
                     // Deleting from the end keeps the indices of the strokes still to delete
                     // valid.
-                    for (Int32 a = oInkOverlay.Ink.Strokes.Count - 1; a >= Val; a-- )
+                    for (Int32 a = oInkOverlay.Ink.Strokes.Count - 1; a >= FirstMarkerIndex; a-- )
                         {
                         oInkOverlay.Ink.DeleteStroke(oInkOverlay.Ink.Strokes[a]);
                     }
