@@ -10,7 +10,7 @@ using Xunit;
 
 namespace iScribe.Tests
 {
-    /// <summary>J10-J15: live capture from the pen stand-ins, fed through ISCRIBE_PEN.</summary>
+    /// <summary>Live capture from the pen stand-ins, fed through ISCRIBE_PEN.</summary>
     [Collection("ui")]
     public class LiveCaptureTests : IDisposable
     {
@@ -37,7 +37,7 @@ namespace iScribe.Tests
         }
 
         [Fact]
-        public void J10_UsbConnectDrawsAndRecordsThePen()
+        public void UsbConnectDrawsAndRecordsThePen()
         {
             App.Pen(Device, Enumerable.Range(0, 200).Select(i => (i < 199 ? "17 " : "0 ") + (10000 + i * 50) + " 5000").Concat(App.TwoStrokes).ToArray());
             Label page = form.Get<Label>("PictureBoxlabel1");
@@ -56,7 +56,7 @@ namespace iScribe.Tests
         }
 
         [Fact]
-        public void J11_ConfigDeviceSavesTheShownID()
+        public void ConfigDeviceSavesTheShownID()
         {
             Settings.Default.ConfiguredDevice = "";
             Assert.Equal(new[] { "Device Not Found! Please connect the Device." }, App.Messages(() => form.Press("btnConfigThisDevice")));
@@ -66,7 +66,7 @@ namespace iScribe.Tests
         }
 
         [Fact]
-        public void J12_WifiTakesOnlyTheConfiguredDevice()
+        public void WifiTakesOnlyTheConfiguredDevice()
         {
             form.Get<RadioButton>("rdbtnWIFI").Checked = true;
             Settings.Default.ConfiguredDevice = "";
@@ -86,7 +86,7 @@ namespace iScribe.Tests
         }
 
         [Fact]
-        public void J13_NextPreviousAndGotoPage()
+        public void NextPreviousAndGotoPage()
         {
             Connect();
             form.Press("btnNext");
@@ -107,7 +107,7 @@ namespace iScribe.Tests
         }
 
         [Fact]
-        public void J14_PenColourGoesWithTheNewStrokes()
+        public void PenColourGoesWithTheNewStrokes()
         {
             App.Pen(Device);
             Connect(0);
@@ -125,7 +125,7 @@ namespace iScribe.Tests
         }
 
         [Fact]
-        public void J15_SaveWritesTheNotebookThatViewThenLists()
+        public void SaveWritesTheNotebookThatViewThenLists()
         {
             string folder = App.TempFolder();
             Settings.Default.OutputPath = folder;

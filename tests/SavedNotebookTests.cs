@@ -8,7 +8,7 @@ using Xunit;
 
 namespace iScribe.Tests
 {
-    /// <summary>J1-J9, J16, J17: the main window, and the notebooks saved in the data source.</summary>
+    /// <summary>The main window, and the notebooks saved in the data source.</summary>
     [Collection("ui")]
     public class SavedNotebookTests : IDisposable
     {
@@ -62,7 +62,7 @@ namespace iScribe.Tests
         }
 
         [Fact]
-        public void J1_StartShowsTheA4PageAtTheWindowsZoom()
+        public void StartShowsTheA4PageAtTheWindowsZoom()
         {
             Assert.True(form.Visible);
             Assert.NotNull(form.Icon);
@@ -72,7 +72,7 @@ namespace iScribe.Tests
         }
 
         [Fact]
-        public void J2_ConfigureKeepsTheFolderAndViewReadsIt()
+        public void ConfigureKeepsTheFolderAndViewReadsIt()
         {
             Settings.Default.OutputPath = "";
             string other = App.TempFolder();
@@ -98,7 +98,7 @@ namespace iScribe.Tests
         }
 
         [Fact]
-        public void J3_ViewListsEveryNotebookUnderDeviceID()
+        public void ViewListsEveryNotebookUnderDeviceID()
         {
             View();
             View();
@@ -108,7 +108,7 @@ namespace iScribe.Tests
         }
 
         [Fact]
-        public void J4_ImageCellExpandsAndCollapsesTheNotebook()
+        public void ImageCellExpandsAndCollapsesTheNotebook()
         {
             View();
             form.ClickCell(3, form.Row("alice_01012026100000"));
@@ -119,7 +119,7 @@ namespace iScribe.Tests
         }
 
         [Fact]
-        public void J5_PageRowDrawsItsStrokesInTheirColours()
+        public void PageRowDrawsItsStrokesInTheirColours()
         {
             ShowPage(Alice, 1);
             Assert.Single(form.Ink().Strokes);
@@ -135,7 +135,7 @@ namespace iScribe.Tests
         }
 
         [Fact]
-        public void J6_PlayPauseStopAndSpeedsReplayThePage()
+        public void PlayPauseStopAndSpeedsReplayThePage()
         {
             ShowPage(Bob, 1);
             Timer clock = form.Get<Timer>("PlayTimer");
@@ -169,7 +169,7 @@ namespace iScribe.Tests
         }
 
         [Fact]
-        public void J7_PauseBandsMarkAndUnmarkTheWait()
+        public void PauseBandsMarkAndUnmarkTheWait()
         {
             ShowPage(Bob, 1);
             ComboBox bands = form.Get<ComboBox>("cmbWaitBtwStrokes");
@@ -189,7 +189,7 @@ namespace iScribe.Tests
         }
 
         [Fact]
-        public void J8_ParentAndPageCheckBoxesFollowEachOther()
+        public void ParentAndPageCheckBoxesFollowEachOther()
         {
             View();
             form.ClickCell(1, form.Row("alice_01012026100000"));
@@ -219,7 +219,7 @@ namespace iScribe.Tests
         }
 
         [Fact]
-        public void J9_ExportWritesAPdfForEachCheckedNotebook()
+        public void ExportWritesAPdfForEachCheckedNotebook()
         {
             Assert.Equal(new[] { "No Note(s) Selected" }, App.Messages(() => form.Press("btnExportPdf")));
             View();
@@ -243,7 +243,7 @@ namespace iScribe.Tests
         }
 
         [Fact]
-        public void J16_HideAndShowTheSidePanels()
+        public void HideAndShowTheSidePanels()
         {
             Panel left = form.Get<Panel>("LeftPanel"), right = form.Get<Panel>("RightPanel");
             int leftWidth = left.Width, rightWidth = right.Width;
@@ -256,7 +256,7 @@ namespace iScribe.Tests
         }
 
         [Fact]
-        public void J17_ThePageAndItsInkFollowThePanelsSize()
+        public void ThePageAndItsInkFollowThePanelsSize()
         {
             ShowPage(Alice, 1);
             float zoom = form.Zoom;
