@@ -56,7 +56,6 @@ internal class MergeCells : DataGridViewTextBoxCell
                 // value text is not drawn here.
                 if (frmMaster.PaintFlag == 1)
                 {
-                    Pen p = Pens.Black;
                     graphics.FillRectangle(SystemBrushes.Window, cellBounds); // paint the cell back collor to window
                     // The cell just left of RightColumn paints its left border in window colour,
                     // hiding the divider inside the span.
